@@ -65,7 +65,7 @@ public class Level : MonoBehaviour
 
                 case 2:
 
-                    InstLevel = Instantiate(DeadBlock, new Vector3(InstLevel.transform.position.x + Random.Range(10, 13), -12.65f), Quaternion.Euler(0f, 90f, 0f));
+                    InstLevel = Instantiate(DeadBlock, new Vector3(InstLevel.transform.position.x + Random.Range(10, 13), 0.35f, -12.65f), Quaternion.Euler(0f, 90f, 0f));
                     InstLevel = Instantiate(DeadBlock, new Vector3(InstLevel.transform.position.x + Random.Range(10, 13), 0.35f, -20), Quaternion.Euler(0f, 90f, 0f));
                     InstLevel = Instantiate(DeadBlock, new Vector3(InstLevel.transform.position.x + Random.Range(10, 13), 0.35f, -27), Quaternion.Euler(0f, 90f, 0f));
                     CreateCoins(4, -20);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class item : MonoBehaviour
 {
 	public Image img;
-    public OpenLink tel;
-    public OpenLink facebook;
-    public OpenLink map;
+    public touch_btn tel;
+    public touch_btn facebook;
+    public touch_btn map;
 }
