@@ -200,6 +200,11 @@ public class GameTests : HostTest
         Run("hit Rival", "hit Rival");
         Assert.Equal(25, PlayerPrefs.GetInt("CarsBrake"));
         Assert.Equal(new[] { "CarCrash" }, Unlocked);
+        Run("scene Game", "frames 1");
+        Spawn("Rival", -38);
+        Run("hit Rival");
+        Assert.Equal(26, PlayerPrefs.GetInt("CarsBrake"));
+        Assert.Equal(new[] { "CarCrash" }, Unlocked);
     }
 
     [Fact]
