@@ -4,10 +4,14 @@ using UnityEngine.SceneManagement;
 public class MusicMainScene : MonoBehaviour
 {
     private bool play;
+    private static MusicMainScene instance;
 
     void Start ()
     {
-        // Kept across scene loads, so this single source plays the menu music.
+        // Kept across scene loads, so this single source plays the menu music; the copy that a
+        // new load of the menu brings is removed.
+        if (instance != null) { Destroy(gameObject); return; }
+        instance = this;
         DontDestroyOnLoad(gameObject);
         if (PlayerPrefs.GetString("Music") == "off") { GetComponent<AudioSource>().Pause(); } else { GetComponent<AudioSource>().Play(); }
     }

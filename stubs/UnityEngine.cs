@@ -70,6 +70,7 @@ namespace UnityEngine
                 return;
             }
             go.destroyed = true;
+            go.components.ForEach(c => c.destroyed = true);
             Engine.objects.Remove(go);
             foreach (var child in go.transform.children.ToList())
             {
@@ -87,7 +88,7 @@ namespace UnityEngine
             target.kept = true;
         }
 
-        // A destroyed object compares equal to null, as in Unity.
+        // A destroyed object, or a component of one, compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = ReferenceEquals(a, null) || a.destroyed, bNull = ReferenceEquals(b, null) || b.destroyed;

@@ -6,13 +6,16 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts with no scene, no PlayerPrefs, nothing kept by the stand-ins and a seeded Random,
+// Each test starts with no scene (its objects destroyed, so that none is kept), no PlayerPrefs, nothing kept by the stand-ins and a seeded Random,
 // then drives the example host with its own commands.
 public abstract class HostTest
 {
     protected HostTest()
     {
-        Engine.objects.Clear();
+        foreach (GameObject o in Engine.objects.ToList())
+        {
+            Object.Destroy(o);
+        }
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(7);
         MNPopup.last = null;

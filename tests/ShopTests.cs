@@ -117,6 +117,7 @@ public class ShopTests : HostTest
         Assert.False(music.isPlaying);
         Run("scene Shop", "frames 1");
         Assert.True(music.isPlaying);
+        Assert.Single(Engine.objects, o => o.name == "Music");
     }
 
     [Fact]
