@@ -8,8 +8,8 @@ public class MusicMainScene : MonoBehaviour
 
     void Start ()
     {
-        // Kept across scene loads, so this single source plays the menu music; the copy that a
-        // new load of the menu brings is removed.
+        // Kept across scene loads, so this single source plays the menu music.
+        // The copy that a new load of the menu brings is removed.
         if (instance != null) { Destroy(gameObject); return; }
         instance = this;
         DontDestroyOnLoad(gameObject);

@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts with no scene (its objects destroyed, so that none is kept), no PlayerPrefs, nothing kept by the stand-ins and a seeded Random,
-// then drives the example host with its own commands.
+// Each test starts with no scene (its objects destroyed, so that none is kept), no PlayerPrefs,
+// nothing kept by the stand-ins and a seeded Random, then drives the example host with its own commands.
 public abstract class HostTest
 {
     protected HostTest()
