@@ -6,7 +6,7 @@ public class MoveCars : MonoBehaviour
     float speed;
     float speedScore;
     public float Delete;
-    private bool brike;
+    private bool brake;
 
     void Start ()
     {
@@ -15,7 +15,7 @@ public class MoveCars : MonoBehaviour
 	}
 
     /// <summary>
-    /// Any hit except the object named "plane" sets brike, after which Update moves the car at
+    /// Any hit except the object named "plane" sets brake, after which Update moves the car at
     /// MoveMap.speed, in step with the road. A hit on anything but the player removes this car
     /// after 0.1 s.
     /// </summary>
@@ -24,7 +24,7 @@ public class MoveCars : MonoBehaviour
         if(collision.gameObject != GameObject.Find("plane"))
         {
             speed = MoveMap.speed;
-            brike = true;
+            brake = true;
             GetComponent<Rigidbody>().isKinematic = true;
 
             if (collision.gameObject.tag != "Player")
@@ -68,7 +68,7 @@ public class MoveCars : MonoBehaviour
 
         // Within 65 units ahead of the player, or anywhere behind, the car drives at speedScore.
         // Farther ahead it moves only at MoveMap.speed, which is the road's speed.
-        if (distance < 65 && !brike)   { speed = speedScore; }
+        if (distance < 65 && !brake)   { speed = speedScore; }
         else { speed = MoveMap.speed; }
 
 
