@@ -4,12 +4,12 @@ public class PlayerLose : MonoBehaviour
 {
     public GameObject poof;
     public GameObject PlayerMusicBrake;
-    GameObject contrll;
+    GameObject controller;
     public static bool lose;
 
     void Start()
     {
-        contrll = GameObject.Find("Click");
+        controller = GameObject.Find("Click");
         lose = false;
     }
 
@@ -23,7 +23,7 @@ public class PlayerLose : MonoBehaviour
             {
                 if (PlayerPrefs.GetString("Music") == "on")
                 {
-                    contrll.GetComponent<AudioSource>().Pause();
+                    controller.GetComponent<AudioSource>().Pause();
                     Instantiate(PlayerMusicBrake, new Vector3(0f, 0f, 0f), Quaternion.identity);
                 }
 
@@ -35,13 +35,13 @@ public class PlayerLose : MonoBehaviour
 
                 lose = true;
                 // Disabling ControllerCar on "Click" stops player control after the crash.
-                contrll.GetComponent<ControllerCar>().enabled = false;
+                controller.GetComponent<ControllerCar>().enabled = false;
                 gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * 150);
                 // Lerp with t = 1 returns the player's position, so the puff appears 2 units ahead
                 // of the player.
                 Vector3 CentrCol = Vector3.Lerp(collision.transform.position, gameObject.transform.position, 1f);
-                GameObject player = Instantiate(poof, new Vector3(CentrCol.x + 2, 2.56f, CentrCol.z), Quaternion.Euler(41f,90f,0f));
-                Destroy(player, 1);
+                GameObject poofInstance = Instantiate(poof, new Vector3(CentrCol.x + 2, 2.56f, CentrCol.z), Quaternion.Euler(41f,90f,0f));
+                Destroy(poofInstance, 1);
             }
 
 
