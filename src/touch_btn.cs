@@ -11,5 +11,4 @@ public class touch_btn : MonoBehaviour
     {
         Application.OpenURL(link);
     }
-    public touch_btn() { }
 }
